@@ -138,8 +138,9 @@ public class Player : MonoBehaviour
         }
         if (lives == 0)
         {
-            // Stopping here means Play restarts the track from the beginning.
+            // Stopping here means Play restarts the track from the beginning, at pitch 1.
             musica.Stop();
+            musica.pitch = 1f;
             start.active = true;
             transform.position = new Vector2(0, 0);
             lives = 3;
