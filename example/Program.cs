@@ -1,6 +1,5 @@
 // Does the engine's part: lays out the game's scene in code and plays it from typed lines.
 using System;
-using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
