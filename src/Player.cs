@@ -164,7 +164,11 @@ public class Player : MonoBehaviour
         time += Time.deltaTime;
         if (collision.gameObject.CompareTag("enemy"))
         {
-            hitHurtSn.Play();
+            // Not restarted while it plays, so a long touch gives whole hurt sounds.
+            if (!hitHurtSn.isPlaying)
+            {
+                hitHurtSn.Play();
+            }
             // At most one life lost per 0.6 s of touching an enemy; without this a life would go
             // every physics step.
             if (time > 0.59999999999)
