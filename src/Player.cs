@@ -171,7 +171,7 @@ public class Player : MonoBehaviour
             }
             // At most one life lost per 0.6 s of touching an enemy; without this a life would go
             // every physics step.
-            if (time > 0.59999999999)
+            if (time > 0.6)
             {
                 lives -= 1;
                 clives();
